@@ -57,11 +57,6 @@ namespace Dot.StreamObject
             _DbName = dbName;
         }
 
-        public string DbName
-        {
-            get { return _DbName; }
-        }
-
         public bool Writeable
         {
             get { return _Writeable; }
