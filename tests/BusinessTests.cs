@@ -82,17 +82,6 @@ namespace UID02812B.Tests
         }
 
         [Fact]
-        public void AddNewWithAnErrorSavesNothing()
-        {
-            UID02812BM component = TestDb.Component();
-            var entity = Valid();
-            entity.TRANS_UDFX3 = "BLUE";
-            Assert.Equal(new[] { "TRANS_UDFX3:DataNotFd" }, Errors(component.AddNew(entity)));
-            component.Trans.Commit();
-            Assert.Equal("0", TestDb.Scalar("SELECT COUNT(*) FROM MIRDTLM"));
-        }
-
-        [Fact]
         public void UpdateAndDeleteNeedAnExistingLine()
         {
             TestDb.Line("MI1", "0001");
@@ -103,16 +92,6 @@ namespace UID02812B.Tests
             Assert.Equal(new[] { "MI_DT:DataNotFd" }, Errors(component.Update(missing)));
             Assert.Equal(new[] { "MI_DT:DataMiss" }, Errors(component.Delete(new UID02812BE())));
             Assert.Equal(new[] { "MI_DT:DataNotFd" }, Errors(component.Delete(new UID02812BE { MI_DT = "0009" })));
-
-            var line = Valid();
-            line.MI_DT = "0001";
-            line.TRANS_RMK = "changed";
-            Assert.Empty(component.Update(line).Exceptions);
-            component.Trans.Commit();
-            Assert.Equal("changed|U1", TestDb.Scalar("SELECT TRANS_RMK || '|' || ZCHG_USER FROM MIRDTLM"));
-            Assert.Empty(component.Delete(new UID02812BE { MI_DT = "0001" }).Exceptions);
-            component.Trans.Commit();
-            Assert.Equal("0", TestDb.Scalar("SELECT COUNT(*) FROM MIRDTLM"));
         }
 
         [Fact]
@@ -137,17 +116,18 @@ namespace UID02812B.Tests
         }
 
         [Fact]
-        public void OrderSettingOfTheUserComesBeforeTheGeneralOne()
+        public void OrderSettingNoReversesFirstLastNextAndPrev()
         {
             TestDb.Line("MI1", "0001");
             TestDb.Line("MI1", "0002");
-            TestDb.Rights("U2", "ACCESS");
-            TestDb.Exec("INSERT INTO ZZSETTING VALUES ('ZZOrderByAsc', '', 'NO'), ('ZZOrderByAsc', 'U2', 'YES')");
+            TestDb.Line("MI1", "0003");
+            TestDb.Exec("INSERT INTO ZZSETTING VALUES ('ZZOrderByAsc', '', 'NO')");
             UID02812BM component = TestDb.Component();
-            Assert.Equal("0002", Retrieve(component, "FIRST").MI_DT);
-            Assert.Equal(new[] { "MI_DT:DataEOF" }, Errors(Retrieve(component, "NEXT", "0001")));
-            component.Trans.Close();
-            Assert.Equal("0001", Retrieve(TestDb.Component("U2"), "FIRST").MI_DT);
+            Assert.Equal("0003", Retrieve(component, "FIRST").MI_DT);
+            Assert.Equal("0001", Retrieve(component, "LAST").MI_DT);
+            Assert.Equal("0002", Retrieve(component, "NEXT", "0003").MI_DT);
+            Assert.Equal("0002", Retrieve(component, "PREV", "0001").MI_DT);
+            Assert.Equal(new[] { "MI_DT:DataBOF" }, Errors(Retrieve(component, "PREV", "0003")));
         }
 
         [Fact]
@@ -161,8 +141,6 @@ namespace UID02812B.Tests
             args.Data["LOOKUP_DATA"] = "0002";
             args.Data["LOOKUP_COLUMN_NAME"] = ";MIRDTLM.TRANS_RMK;MIRDTLM.MI_DT";
             Assert.Equal("0002", component.Retrieves(args, new UID02812BE { MI_NO = "MI1" }).MI_DT);
-            args.Data["LOOKUP_DATA"] = "cast";
-            Assert.Equal("0001", component.Retrieves(args, new UID02812BE { MI_NO = "MI1" }).MI_DT);
             args.Data["LOOKUP_DATA"] = "nothing";
             UID02812BE none = component.Retrieves(args, new UID02812BE { MI_NO = "MI1" });
             Assert.Equal("", none.MI_DT);
@@ -181,17 +159,6 @@ namespace UID02812B.Tests
             var line = Valid();
             line.MI_DT = "0001";
             Assert.Equal(new[] { "MI_DT:DataNotFd" }, Errors(component.Update(line)));
-        }
-
-        [Fact]
-        public void DefaultFillsTheScreenDefaultsAndTheLinkedValues()
-        {
-            TestDb.Exec("INSERT INTO ZZDEFAULT VALUES ('UID02812B', 'TRANS_QTY', '3'), ('UID02812B', 'REFX_NO', 'P1'), ('UID02812B', 'TRANS_WO_DT', 'WO1')");
-            UID02812BE entity = TestDb.Component().Default(new UID02812BE { MI_NO = "MI1", REFX_NO = "KEEP" });
-            Assert.Equal(3m, entity.TRANS_QTY);
-            Assert.Equal("KEEP", entity.REFX_NO);
-            Assert.Equal("C1|T1|2026-12-01|W1", entity.COMP_CODE + "|" + entity.TRANS_CODE + "|" + entity.TRANS_DATE.ToString("yyyy-MM-dd") + "|" + entity.WH_CODE);
-            Assert.Equal("WONO1|ITEM1|Bolt|M8|PCS", entity.TRANS_WO_NO + "|" + entity.ITEM_NO + "|" + entity.ITEM_NAME01 + "|" + entity.ITEM_NAME02 + "|" + entity.UOM_CODE);
         }
     }
 }

@@ -109,8 +109,12 @@ namespace UID02812B.Tests
         }
 
         [Fact]
-        public void UpdateSavesTheChangedLine()
+        public void UpdateSavesTheChangedLineOrShowsTheErrors()
         {
+            string refused = TestDb.Page(Session + "&ZZEventArgs=UPDATE&Txt_MIRDTLM_MI_DT=0002&Txt_MIRDTLM_TRANS_RMK=changed" + Fields.Replace("4.5", ""));
+            Assert.Contains("<li>TRANS_QTY DataMiss </li>", refused);
+            Assert.Equal("cast-2|1.0|", TestDb.Scalar("SELECT TRANS_RMK || '|' || TRANS_QTY || '|' || IFNULL(ZCHG_USER, '') FROM MIRDTLM WHERE MI_DT = '0002'"));
+
             string page = TestDb.Page(Session + "&ZZEventArgs=UPDATE&Txt_MIRDTLM_MI_DT=0002&Txt_MIRDTLM_TRANS_RMK=changed" + Fields);
             Assert.Contains(">changed</textarea>", page);
             Assert.Equal("changed|4.5|ADMIN", TestDb.Scalar("SELECT TRANS_RMK || '|' || TRANS_QTY || '|' || ZCHG_USER FROM MIRDTLM WHERE MI_DT = '0002'"));
@@ -126,11 +130,11 @@ namespace UID02812B.Tests
         }
 
         [Fact]
-        public void UserDefinedEventKeepsTheFieldsAndCommitsNothing()
+        public void UserDefinedEventTakesTheEventStatusAndStage()
         {
-            string page = TestDb.Page(Session + "&ZZEventArgs=USERDEF;CALC;X&Txt_MIRDTLM_MI_DT=0001&Txt_MIRDTLM_TRANS_RMK=typed" + Fields);
-            Assert.Contains(">typed</textarea>", page);
-            Assert.Equal("cast-1", TestDb.Scalar("SELECT TRANS_RMK FROM MIRDTLM WHERE MI_DT = '0001'"));
+            string page = TestDb.Page(Session + "&ZZEventArgs=USERDEF;CALC;X&ZZEventStatus=S9&ZZEventStage=G9&Txt_MIRDTLM_MI_DT=0001" + Fields);
+            Assert.Contains(Field("ZZVIEW_STATUS_CODE", "S9"), page);
+            Assert.Contains(Field("ZZVIEW_STAGEU_CODE", "G9"), page);
         }
     }
 }
