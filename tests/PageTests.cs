@@ -113,7 +113,7 @@ namespace UID02812B.Tests
         {
             string refused = TestDb.Page(Session + "&ZZEventArgs=UPDATE&Txt_MIRDTLM_MI_DT=0002&Txt_MIRDTLM_TRANS_RMK=changed" + Fields.Replace("4.5", ""));
             Assert.Contains("<li>TRANS_QTY DataMiss </li>", refused);
-            Assert.Equal("cast-2|1.0|", TestDb.Scalar("SELECT TRANS_RMK || '|' || TRANS_QTY || '|' || IFNULL(ZCHG_USER, '') FROM MIRDTLM WHERE MI_DT = '0002'"));
+            Assert.Equal("cast-2|1.0|", TestDb.Scalar("SELECT TRANS_RMK || '|' || TRANS_QTY || '|' || ZCHG_USER FROM MIRDTLM WHERE MI_DT = '0002'"));
 
             string page = TestDb.Page(Session + "&ZZEventArgs=UPDATE&Txt_MIRDTLM_MI_DT=0002&Txt_MIRDTLM_TRANS_RMK=changed" + Fields);
             Assert.Contains(">changed</textarea>", page);
