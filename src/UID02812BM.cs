@@ -404,7 +404,7 @@ namespace Ixlelin.UserPanel
 
 			QueryRows objQueryRows        = new QueryRows(Trans);
 			objQueryRows.CommandText      = oZZQLite.SQLStatement;
-			objQueryRows.Top              = 10;
+			objQueryRows.Top              = objEventArgs.Top + 1;
 			objQueryRows.Open();
 			
 			Wxf objWxf                  = new Wxf();

@@ -116,7 +116,7 @@ namespace Ixlelin.UserPanel
                     _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "MI_DT";
 
                     _UID02812BV.ZZPanels["UID02812B", "lookup"] = _UID02812BV.ZZLookup;
-                    _UID02812BV.ZZPanels["UID02812B", "column"] = _UID02812BV.ZZLookup;
+                    _UID02812BV.ZZPanels["UID02812B", "column"] = _UID02812BV.ZZWebOption;
                 }
             }
             else if (cDefined_Code == "PICKUP")
@@ -348,8 +348,8 @@ namespace Ixlelin.UserPanel
             }
             catch (Exception Ex)
             {
-                // Other errors are traced but never added to the view, and rollback errors are
-                // swallowed.
+                // Other errors are shown on the view and traced, and rollback errors are swallowed.
+                _UID02812BV.Exceptions.Add(new LogisticException("UID02812B", "Exception", Ex.Message));
                 ZZTrace.Error(ZFILE_NAME, Ex);
 
                 try { Trans.RollBack(); }

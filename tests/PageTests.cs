@@ -61,6 +61,10 @@ namespace UID02812B.Tests
             Assert.Contains(Field("Txt_MIRDTLM_MI_DT", "0002"), page);
             Assert.DoesNotContain("<td>0001</td>", page);
             Assert.Contains(Field("UID02812B.lookup", "cast-2"), page);
+
+            string byLine = TestDb.Page(Session + "&ZZEventArgs=RETRIEVE;LOOKUP&Txt_Quick_Field=&Txt_Quick_Data=0002");
+            Assert.Contains(Field("Txt_MIRDTLM_MI_DT", "0002"), byLine);
+            Assert.Contains(Field("UID02812B.column", ""), byLine);
         }
 
         [Fact]
@@ -105,6 +109,10 @@ namespace UID02812B.Tests
             string refused = TestDb.Page(Session + "&ZZEventArgs=ADDNEW" + Fields.Replace("4.5", "0").Replace("=L1", "=L9"));
             Assert.Contains("<li>TRANS_QTY DataMiss </li>", refused);
             Assert.Contains("<li>TRANS_UDFX1 DataNotFd L9</li>", refused);
+            Assert.Equal("4", TestDb.Scalar("SELECT COUNT(*) FROM MIRDTLM"));
+
+            TestDb.Exec("ALTER TABLE WHLOCTM RENAME TO WHLOCTM_AWAY");
+            Assert.Contains("<li>UID02812B Exception SQLite error", TestDb.Page(Session + "&ZZEventArgs=ADDNEW" + Fields));
             Assert.Equal("4", TestDb.Scalar("SELECT COUNT(*) FROM MIRDTLM"));
         }
 

@@ -42,10 +42,10 @@ namespace UID02812B.Tests
         }
 
         [Fact]
-        public void RowsStopAtTopPlusOneAndAtTen()
+        public void RowsStopAtTopPlusOne()
         {
             Assert.Equal(new[] { "0001", "0002" }, Search(1));
-            Assert.Equal(10, Search(20).Length);
+            Assert.Equal(11, Search(10).Length);
         }
 
         [Fact]
