@@ -453,7 +453,6 @@ namespace Ixlelin.UserPanel
 				_Entity.Exceptions.Add(new LogisticException("UID02812B","NotAccessRight", ""));
 				return _Entity;
 			}
-			List<UID02812BE> objListContainer = new List<UID02812BE>();
 
 			CriteriaRetrieve objRetrieveDetail = new CriteriaRetrieve(typeof(MIRDTLMEntity));
 			objRetrieveDetail.Top = objEventArgs.Top;
@@ -507,15 +506,15 @@ namespace Ixlelin.UserPanel
 					string[] arr = sLookupColumnName.Split(';');  
 					for(int i =0 ; i < arr.Length; i++) 
 					{ 
-						string sLN = arr[i];
+						string sColumnName = arr[i];
 						if(objEventArgs.Data.Count>1)
 						{
 							Condition objNewCondition = objCondition.NewCondition();
-							objNewCondition.Expression(sLN, sLookupData);
+							objNewCondition.Expression(sColumnName, sLookupData);
 						}
 						else
 						{
-							objCondition.Expression(sLN, sLookupData);
+							objCondition.Expression(sColumnName, sLookupData);
 						}
 					}
 					objRetrieveDetail.OrderBy("MI_DT", bOrderByAsc);
@@ -582,7 +581,7 @@ namespace Ixlelin.UserPanel
 			else
 			{
 
-				MIRDTLMEntity objMIRDTLMEntity = (MIRDTLMEntity)objEntitys[0];
+				MIRDTLMEntity objMIRDTLMEntity = objEntitys[0];
 
 				ZZTrace.IXLELIN_DEBUG_LOG = true;
 				//MIRDTLM Infomation
@@ -623,15 +622,15 @@ namespace Ixlelin.UserPanel
 					ZZTrace.Debug(ZFILE_NAME, "MIRHDTM" + objEntityContainer.Count);
 					if (objEntityContainer.Count > 0)
 					{
-						MIRHDTMEntity objMIRHDTMEntity1 = (MIRHDTMEntity)objEntityContainer[0];
+						MIRHDTMEntity objMIRHDTMEntity = (MIRHDTMEntity)objEntityContainer[0];
 						
-						if (objMIRHDTMEntity1.Verified)
+						if (objMIRHDTMEntity.Verified)
 						{
-							_Entity.MI_NO                         = objMIRHDTMEntity1.MI_NO;
-							_Entity.COMP_CODE                     = objMIRHDTMEntity1.COMP_CODE;
-							_Entity.TRANS_CODE                     = objMIRHDTMEntity1.TRANS_CODE;
-							_Entity.TRANS_DATE                     = objMIRHDTMEntity1.TRANS_DATE;
-							_Entity.WH_CODE                     = objMIRHDTMEntity1.WH_CODE;
+							_Entity.MI_NO                         = objMIRHDTMEntity.MI_NO;
+							_Entity.COMP_CODE                     = objMIRHDTMEntity.COMP_CODE;
+							_Entity.TRANS_CODE                     = objMIRHDTMEntity.TRANS_CODE;
+							_Entity.TRANS_DATE                     = objMIRHDTMEntity.TRANS_DATE;
+							_Entity.WH_CODE                     = objMIRHDTMEntity.WH_CODE;
 						}
 					}
 				}
