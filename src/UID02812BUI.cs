@@ -65,8 +65,7 @@ namespace Ixlelin.UserPanel
             // as NEXT that match no branch below.
             _XEventArgs.UDEF_CODE = cDefined_Code;
 
-            UID02812BE objEntity;
-            objEntity = _UID02812BV.Entity;
+            UID02812BE objEntity = _UID02812BV.Entity;
 
             if (cDefined_Code == "LOOKUP")
             {
@@ -89,16 +88,16 @@ namespace Ixlelin.UserPanel
                         // columns in all.
                         string v_LOOKUP_COLUMN_NAME = "";
 
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.MI_NO");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.MI_DT");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.TRANS_WO_DT");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.TRANS_WO_NO");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.ITEM_NO");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.TRANS_UDFX1");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.TRANS_UDFX3");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.TRANS_UDFX4");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.REFX_NO");
-                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + ("MIRDTLM.TRANS_RMK");
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.MI_NO";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.MI_DT";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.TRANS_WO_DT";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.TRANS_WO_NO";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.ITEM_NO";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.TRANS_UDFX1";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.TRANS_UDFX3";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.TRANS_UDFX4";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.REFX_NO";
+                        v_LOOKUP_COLUMN_NAME = v_LOOKUP_COLUMN_NAME + ";" + "MIRDTLM.TRANS_RMK";
 
                         _XEventArgs.Data["LOOKUP_DATA"] = _UID02812BV.ZZLookup;
                         _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = v_LOOKUP_COLUMN_NAME;
@@ -123,14 +122,14 @@ namespace Ixlelin.UserPanel
             {
                 // ZZEventOpts holds Base64-encoded key=value pairs separated by '|'. Only MI_DT is
                 // read, and PK_DATA on the entity also builds its key from MI_DT alone.
-                Spliter objRetrieveEventArgs = new Spliter(_UID02812BV.ZZEventOpts);
+                Spliter objEventOpts = new Spliter(_UID02812BV.ZZEventOpts);
 
-                objRetrieveEventArgs.Separator = '|';
-                objRetrieveEventArgs.Separatorb = '=';
-                objRetrieveEventArgs.DecodeBase64 = true;
-                objRetrieveEventArgs.Split();
+                objEventOpts.Separator = '|';
+                objEventOpts.Separatorb = '=';
+                objEventOpts.DecodeBase64 = true;
+                objEventOpts.Split();
 
-                objEntity.MI_DT = objRetrieveEventArgs["MI_DT"];
+                objEntity.MI_DT = objEventOpts["MI_DT"];
             }
             else if (cDefined_Code == "ACTIVETAB")
             {
