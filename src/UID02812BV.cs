@@ -53,7 +53,7 @@ namespace Ixlelin.UserPanel
 		private WebCaption objMIRDTLM_USTAGE_CODE = new WebCaption();
 		private WebHideBox objDATA_VFS_UXDIR_CODE = new WebHideBox();
 		private WebCaption objMIRDTLM_XUID_CODE = new WebCaption();
-		private List<AComponent> _ZZCDFElect = new List<AComponent>();
+		private List<AComponent> _ZZCDFControls = new List<AComponent>();
 
 		public List<LogisticException> Exceptions = new List<LogisticException>();
 		private string _ATVT_CODE = "";
@@ -215,8 +215,7 @@ namespace Ixlelin.UserPanel
 			Trans = new StreamContext(DbName);
       
 			ZZTrace.Debug(ZFILE_NAME, "...123456...---" + ZZLiveBlock);
-        XLiveManagement _Live;
-			_Live = XLiveManagement.getInstance();
+        XLiveManagement _Live = XLiveManagement.getInstance();
         _Live.DbName = DbName;
 			ZZLOGON_ID = _Live[ZZLiveBlock].getValue("LOGON_ID");
 
@@ -715,9 +714,9 @@ namespace Ixlelin.UserPanel
 				webControl.NEW_CELL = true;
 				webControl.LINE_REVEAL = false;
 
-				// Each control is kept in _ZZCDFElect as well as added to the form. This keeps the
+				// Each control is kept in _ZZCDFControls as well as added to the form. This keeps the
 				// dynamic controls reachable apart from the fixed ones.
-				_ZZCDFElect.Add(webControl);
+				_ZZCDFControls.Add(webControl);
 				oXForm.AddObject(webControl);
 			}
 
